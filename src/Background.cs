@@ -61,8 +61,7 @@ public class Background : MonoBehaviour {
 	}
 	
 	public virtual  void  GetNextBackground (){
-		// Range(0, 5) yields 0 to 4 only, so later tiles never use background05.
-		randomBackground = Random.Range(0, 5);
+		randomBackground = Random.Range(0, 6);
 		
 		if(randomBackground == 0)  backgroundToUse = background00;
 		else if(randomBackground == 1)  backgroundToUse = background01;

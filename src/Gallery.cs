@@ -179,10 +179,11 @@ public class Gallery : MonoBehaviour {
 	
 	/// <summary>
 	/// Looked up in Awake so it is ready before the first swipe; FigureSwipe fails if no
-	/// AdManager(Clone) exists.
+	/// AdManager(Clone) exists. The pictures are filled here, before the first OnGUI.
 	/// </summary>
 	public virtual void  Awake (){
 		adManager = GameObject.Find("AdManager(Clone)");
+		Main();
 	}
 	
 	public virtual void  Start (){
@@ -205,7 +206,6 @@ public class Gallery : MonoBehaviour {
 		// The picture uses the top five sixths of the screen; the bottom sixth holds the counter
 		// and Back button.
 		Rect PicRect = new Rect(0, 0, _w, _h - _h/6);
-		// Throws if Main did not fill pictureArray before the first OnGUI call.
 		GUI.DrawTexture(PicRect, (Texture)pictureArray[picNumber], ScaleMode.ScaleToFit, true);
 		
 		// The label shows a fixed maximum of 61, matching the bound in FigureSwipe rather than the
@@ -308,8 +308,7 @@ public class Gallery : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Main is not a Unity callback, so this fill depends on Main being called from elsewhere
-	/// before OnGUI.
+	/// Main is not a Unity callback: Awake calls it.
 	/// </summary>
 	public virtual void  Main (){
 	

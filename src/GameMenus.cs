@@ -108,7 +108,6 @@ public class GameMenus : MonoBehaviour {
 		}
 		
 		
-		// playCount is read and incremented here but never written back.
 		if(PlayerPrefs.HasKey("playCount")){ 
 			playCount = PlayerPrefs.GetInt("playCount");
 			
@@ -119,6 +118,7 @@ public class GameMenus : MonoBehaviour {
 		}
 		
 		playCount ++;
+		PlayerPrefs.SetInt("playCount", playCount);
 		
 		// GetInt returns 0 for a missing key, so on a first run sound and music read as off.
 		soundOn = PlayerPrefs.GetInt("soundOn");
