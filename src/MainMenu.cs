@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 [System.Serializable]
@@ -67,8 +66,6 @@ public class MainMenu : MonoBehaviour {
 	}
 	public virtual void Buttons(){
 		RaycastHit hit = new RaycastHit();
-		String me = null;
-		String you = null;
 		// Acts on mouse-button release, and only when the ray hits a collider within 20 units of
 		// the camera. The buttons are matched by object name, so renaming one in the scene
 		// disconnects it.
